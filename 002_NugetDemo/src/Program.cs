@@ -1,0 +1,24 @@
+using ProjectShare;
+using System;
+
+namespace Nuget_Demo
+{
+    public class ProjectA1
+    {
+        public void print()
+        {
+            Console.WriteLine("This is ProjectA1.sc");
+            // Fully qualified because the namespace ProjectShare also contains a class named
+            // ProjectShare.
+            ProjectShare.ProjectShare share = new ProjectShare.ProjectShare();
+            // Passes this project's name so the shared code can report its caller.
+            share.print("ProjectA1");
+        }
+
+        static void Main(string[] args)
+        {
+            ProjectA1 program = new ProjectA1();
+            program.print();
+        }
+    }
+}

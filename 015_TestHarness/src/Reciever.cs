@@ -1,0 +1,131 @@
+///////////////////////////////////////////////////////////////////////////////////////////
+///<summary>                                                                            //
+///  This file recieves the request message containing a dll file path and test driver  //
+/// name. The header information is stipped off and the body of the message is added   //
+/// to the blocking queue.                                                              //
+///Required Files:                                                                      //
+///                 TestHarness.exe, BlockingQueue.dll, TestHarness.cs                  //
+///</summary>                                                                           //
+///////////////////////////////////////////////////////////////////////////////////////////
+
+
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Net;
+using System.Net.Sockets;
+using BlockingQueue;
+
+namespace TestHarness
+{
+    public class Reciever
+    {
+        TcpListener listener;
+        Thread listener_thread;
+        private Object _lock;
+        private bool running;
+        ////////////////////////////////////////////////////////
+        // Default constructor, sets listener port to 8080    //
+        public Reciever()
+        {
+            listener = new TcpListener(IPAddress.Any, 8080);
+            listener_thread = null;
+            running = true;
+            _lock = new Object();
+        }
+
+        public Reciever(int port)
+        {
+            listener = new TcpListener(IPAddress.Any, port);
+            listener_thread = null;
+            running = true;
+            _lock = new Object();
+        }
+
+        ~Reciever()
+        {
+            lock (_lock)
+            {
+                running = false;
+            }
+
+            listener_thread.Join();
+        }
+        //////////////////////////////////////////////////////////
+        // Function builds and starts a thread that remains in
+        // continuous operation until a shutdown request is received.
+        public bool StartListening()
+        {
+            try
+            {
+                listener_thread = new Thread(() =>
+                {
+                    listener.Start();
+                    while (true)
+                    {
+                        TcpClient rsvr = listener.AcceptTcpClient();
+                        NetworkStream ns = rsvr.GetStream();
+                        byte[] msg = new byte[1024];
+                        ns.Read(msg, 0, msg.Length);
+
+                        string HTTPmessage = System.Text.Encoding.UTF8.GetString(msg);
+                        string body = GetHttpMsgBody(HTTPmessage);
+                        ////////////////////////////////////////////////////////////
+                        //Enque Request Body
+                        TestHarness.bq.Enq(body);
+                        Console.WriteLine("TestHarness[Reciever::StartListening]: Recieved Request: {0} ", body);
+                        ///////////////////////////////////////////////////////////
+                        //Send back to client     
+                        byte[] reply = Encoding.UTF8.GetBytes("TestHarness[Reciever::StartListening]: Client Request Recieved");
+                        ns.Write(reply, 0, reply.Length);
+
+                        ns.Close();
+                        rsvr.Close();
+
+                        lock (_lock)
+                        {
+                            if (running == false)
+                                break;
+                        }
+                    }
+                });
+                listener_thread.Start();
+            }
+            catch
+            {
+                Console.WriteLine("TestHarness[Reciever::StartListening]: Error, Exception is thrown while listening on Client Request");
+                return false;
+            }
+            return true;
+        }//End of StartListening
+
+
+        private string GetHttpMsgBody(string msg)
+        {
+            char prev = '0';
+            StringBuilder bdy = new StringBuilder();
+            bool clm = false;
+
+            foreach (char cur in msg)
+            {
+                // ignore returns (\r) and null characters
+                if (cur == '\r' || cur == '\0')
+                    continue;
+
+                if (clm == false)
+                {
+                    if (prev == '\n' && cur == '\n')
+                        clm = true;
+                    else
+                        prev = cur;
+                }
+                else
+                    bdy.Append(cur);
+            }
+            return bdy.ToString();
+        }
+
+    }//End of Reciever Class
+}
