@@ -1,4 +1,3 @@
-using ProjectShare;
 using System;
 
 namespace Nuget_Demo
@@ -8,9 +7,7 @@ namespace Nuget_Demo
         public void print()
         {
             Console.WriteLine("This is ProjectA1.sc");
-            // Fully qualified because the namespace ProjectShare also contains a class named
-            // ProjectShare.
-            ProjectShare.ProjectShare share = new ProjectShare.ProjectShare();
+            ProjectShare share = new ProjectShare();
             // Passes this project's name so the shared code can report its caller.
             share.print("ProjectA1");
         }

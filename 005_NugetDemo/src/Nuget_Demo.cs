@@ -1,7 +1,4 @@
 using System;
-using ProjectA;
-using ProjectB;
-using ProjectC;
 
 namespace Nuget_Demo
 {
@@ -13,14 +10,13 @@ namespace Nuget_Demo
             {
                 Console.WriteLine("This is NuGet_Demo.sc");
 
-                // Fully qualified because each namespace holds a class of the same name.
-                ProjectA.ProjectA PAobj = new ProjectA.ProjectA();
+                ProjectA PAobj = new ProjectA();
                 PAobj.print();
 
-                ProjectB.ProjectB pbobj = new ProjectB.ProjectB();
+                ProjectB pbobj = new ProjectB();
                 pbobj.print();
 
-                ProjectC.ProjectC pcobj = new ProjectC.ProjectC();
+                ProjectC pcobj = new ProjectC();
 
                 pcobj.print();
 
