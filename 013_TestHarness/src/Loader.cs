@@ -34,7 +34,7 @@ namespace TestHarness
         /// </summary>
         public Loader()
         {
-            LocalRepository = "/Users/jdoe/Documents/Xamarin Projects/CSE681Project/TestHarness/BackEnd/LocalRepository/";
+            LocalRepository = "./TestFiles/";
         }
         // Use Parameter Xml string
         // Load corresponding test library file and test senario and prepare logging information
