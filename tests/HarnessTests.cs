@@ -13,12 +13,12 @@ namespace Tests
     // programs, with one driver also beside TestFiles/, outside the repository.
     public class HarnessFixture : IDisposable
     {
-        public readonly string RunFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly string runFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         public readonly Process Harness;
 
         public HarnessFixture()
         {
-            string repository = Directory.CreateDirectory(Path.Combine(RunFolder, "TestFiles")).FullName;
+            string repository = Directory.CreateDirectory(Path.Combine(runFolder, "TestFiles")).FullName;
             string[] libraries =
             {
                 Built.Output("001_TDNugetDemo", "TDNuget_Demo.dll"),
@@ -29,9 +29,9 @@ namespace Tests
                 File.Copy(library, Path.Combine(repository, Path.GetFileName(library)));
             foreach (string program in Directory.GetFiles(Path.GetDirectoryName(Built.Output("005_NugetDemo", "Nuget_Demo.exe")), "*.exe"))
                 File.Copy(program, Path.Combine(repository, Path.GetFileName(program)));
-            File.Copy(libraries[1], Path.Combine(RunFolder, "TDProjectC.dll"));
+            File.Copy(libraries[1], Path.Combine(runFolder, "TDProjectC.dll"));
 
-            Harness = Built.StartMono(Built.Output("015_TestHarness", "TestHarness.exe"), RunFolder);
+            Harness = Built.StartMono(Built.Output("015_TestHarness", "TestHarness.exe"), runFolder);
             Harness.BeginOutputReadLine();
             Harness.BeginErrorReadLine();
         }
@@ -41,7 +41,7 @@ namespace Tests
             if (!Harness.HasExited)
                 Harness.Kill();
             Harness.WaitForExit();
-            Directory.Delete(RunFolder, true);
+            Directory.Delete(runFolder, true);
         }
     }
 
