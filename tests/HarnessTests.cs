@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -77,14 +78,29 @@ namespace Tests
             Assert.False(fixture.Harness.HasExited);
         }
 
-        // Listens on 9090, sends the request to the harness on 8080 and returns the result it sends back.
+        [Fact]
+        public void RequestWithoutUrlOrLongerThanOneReadGetsItsResultAndOnlyThisMachineIsServed()
+        {
+            const string failed = "<Log>Failed To Test The Request Due To Thrown Exceptions</Log></Result>";
+            Assert.Equal("<Result><URL></URL>" + failed, Run(null, "Nuget_Demo.exe", "Missing.dll"));
+            string longUrl = "http://localhost:9090/" + new string('a', 1100);
+            Assert.Equal("<Result><URL>" + longUrl + "</URL>" + failed, Run(longUrl, "Nuget_Demo.exe", "Missing.dll"));
+            foreach (NetworkInterface network in NetworkInterface.GetAllNetworkInterfaces())
+                foreach (UnicastIPAddressInformation address in network.GetIPProperties().UnicastAddresses)
+                    if (address.Address.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(address.Address))
+                        Assert.Throws<SocketException>(() => new TcpClient().Connect(address.Address, 8080));
+            Assert.False(fixture.Harness.HasExited);
+        }
+
+        // Listens on 9090, sends the request (without a URL element when url is null) to the harness on 8080 and
+        // returns the result it sends back.
         static string Run(string url, string testFiles, string testDrivers)
         {
             var results = new TcpListener(IPAddress.Loopback, 9090);
             results.Start();
             try
             {
-                Send("<TestRequest><URL>" + url + "</URL><TestFiles>" + testFiles + "</TestFiles><TestDrivers>" +
+                Send("<TestRequest>" + (url == null ? "" : "<URL>" + url + "</URL>") + "<TestFiles>" + testFiles + "</TestFiles><TestDrivers>" +
                     testDrivers + "</TestDrivers></TestRequest>");
                 // Each driver runs up to 19 seconds.
                 DateTime deadline = DateTime.Now.AddMinutes(2);

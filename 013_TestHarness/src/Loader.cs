@@ -19,6 +19,7 @@ using System;
    */
 using System.IO;
 using System.Reflection;
+using System.Security;
 using System.Xml.Linq;
 
 
@@ -41,12 +42,13 @@ namespace TestHarness
         // Returns the result xml holding the url and the test log
         public String LoadAndTest(string xml)
         {
-            XDocument testRequest = XDocument.Parse(xml);
-            // URL is read before the try so the failure reply can still carry it; a missing URL
-            // element or malformed XML throws here and escapes the method uncaught.
-            string url = testRequest.Root.Element("URL").Value;
+            // URL is kept outside the try so the failure reply can still carry it; it stays null
+            // when the request is malformed XML or has no URL element.
+            string url = null;
                 try
                 {
+                    XDocument testRequest = XDocument.Parse(xml);
+                    url = (string)testRequest.Root.Element("URL");
 
                     String[] TestFiles = testRequest.Root.Element("TestFiles").Value.Split(',');
                     String[] TestDrivers = testRequest.Root.Element("TestDrivers").Value.Split(',');
@@ -92,7 +94,7 @@ namespace TestHarness
                     }
                     // Each driver's output is followed by ", ", so two drivers returning "A" and
                     // "B" give "A, B, ". Log text is concatenated unescaped into the XML.
-                    String result = "<Result><URL>" + url + "</URL><Log>" + log + "</Log></Result>";
+                    String result = "<Result><URL>" + SecurityElement.Escape(url) + "</URL><Log>" + log + "</Log></Result>";
                     Console.WriteLine("TestHarness[Loader::LoadAndTest]: Finished Testing Request! Log:\n{0}", result);
                     return result;
                 }
@@ -100,7 +102,7 @@ namespace TestHarness
                 {
                     Console.WriteLine("TestHarness[Loader::LoadAndTest]: Exception Is Thrown During Test:\n{0}", xml);
                     String log = "Failed To Test The Request Due To Thrown Exceptions";
-                    String result = "<Result><URL>" + url + "</URL><Log>" + log + "</Log></Result>";
+                    String result = "<Result><URL>" + SecurityElement.Escape(url) + "</URL><Log>" + log + "</Log></Result>";
                     return result;
                 }
             
@@ -133,8 +135,7 @@ namespace TestHarness
         {
             // Only for test
             Loader loader = new Loader();
-            // This request has no URL element, so LoadAndTest throws at the URL lookup before its
-            // try block.
+            // This request has no URL element, so LoadAndTest returns the failure result with an empty URL.
             loader.LoadAndTest("<?xml version=\"1.0\" encoding=\"utf-16\"?><TestRequest><TestFiles>TestFile</TestFiles><TestDrivers>TestDriver</TestDrivers></TestRequest>");
         }
     }

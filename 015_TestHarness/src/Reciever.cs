@@ -12,7 +12,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Net;
 using System.Net.Sockets;
@@ -30,7 +32,7 @@ namespace TestHarness
         // Default constructor, sets listener port to 8080    //
         public Reciever()
         {
-            listener = new TcpListener(IPAddress.Any, 8080);
+            listener = new TcpListener(IPAddress.Loopback, 8080);
             listener_thread = null;
             running = true;
             _lock = new Object();
@@ -38,7 +40,7 @@ namespace TestHarness
 
         public Reciever(int port)
         {
-            listener = new TcpListener(IPAddress.Any, port);
+            listener = new TcpListener(IPAddress.Loopback, port);
             listener_thread = null;
             running = true;
             _lock = new Object();
@@ -67,19 +69,36 @@ namespace TestHarness
                     {
                         TcpClient rsvr = listener.AcceptTcpClient();
                         NetworkStream ns = rsvr.GetStream();
-                        byte[] msg = new byte[1024];
-                        ns.Read(msg, 0, msg.Length);
+                        try
+                        {
+                            byte[] msg = new byte[1024];
+                            int length = 0;
+                            // Read until the header and Content-Length bytes of body are in, or the client stops sending
+                            while (length < GetHttpMsgLength(msg, length))
+                            {
+                                if (length == msg.Length)
+                                    Array.Resize(ref msg, msg.Length * 2);
+                                int read = ns.Read(msg, length, msg.Length - length);
+                                if (read == 0)
+                                    break;
+                                length += read;
+                            }
 
-                        string HTTPmessage = System.Text.Encoding.UTF8.GetString(msg);
-                        string body = GetHttpMsgBody(HTTPmessage);
-                        ////////////////////////////////////////////////////////////
-                        //Enque Request Body
-                        TestHarness.bq.Enq(body);
-                        Console.WriteLine("TestHarness[Reciever::StartListening]: Recieved Request: {0} ", body);
-                        ///////////////////////////////////////////////////////////
-                        //Send back to client     
-                        byte[] reply = Encoding.UTF8.GetBytes("TestHarness[Reciever::StartListening]: Client Request Recieved");
-                        ns.Write(reply, 0, reply.Length);
+                            string HTTPmessage = System.Text.Encoding.UTF8.GetString(msg, 0, length);
+                            string body = GetHttpMsgBody(HTTPmessage);
+                            ////////////////////////////////////////////////////////////
+                            //Enque Request Body
+                            TestHarness.bq.Enq(body);
+                            Console.WriteLine("TestHarness[Reciever::StartListening]: Recieved Request: {0} ", body);
+                            ///////////////////////////////////////////////////////////
+                            //Send back to client     
+                            byte[] reply = Encoding.UTF8.GetBytes("TestHarness[Reciever::StartListening]: Client Request Recieved");
+                            ns.Write(reply, 0, reply.Length);
+                        }
+                        catch (IOException)
+                        {
+                            Console.WriteLine("TestHarness[Reciever::StartListening]: Error, Client Connection Is Lost");
+                        }
 
                         ns.Close();
                         rsvr.Close();
@@ -101,6 +120,17 @@ namespace TestHarness
             return true;
         }//End of StartListening
 
+
+        // Bytes the whole message takes: its header up to the blank line, then Content-Length bytes of body
+        private int GetHttpMsgLength(byte[] msg, int length)
+        {
+            string received = Encoding.ASCII.GetString(msg, 0, length);
+            Match end = Regex.Match(received, "\r?\n\r?\n");
+            if (!end.Success)
+                return int.MaxValue;
+            Match size = Regex.Match(received.Substring(0, end.Index), @"^Content-Length:\s*(\d+)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            return end.Index + end.Length + (size.Success ? int.Parse(size.Groups[1].Value) : 0);
+        }
 
         private string GetHttpMsgBody(string msg)
         {
