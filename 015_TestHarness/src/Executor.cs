@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Runtime.Remoting.Messaging;
@@ -60,12 +61,20 @@ namespace TestHarness
                 // Sends a set message to localhost 9090, where the TestHarness is listening for test results  
                 /////////////////////////////////////
                 byte[] bytes = Encoding.UTF8.GetBytes(Result);
-                TcpClient client = new TcpClient("localhost", 9090);
-                NetworkStream strm = client.GetStream();
-                strm.Write(bytes, 0, bytes.Length);
-                client.Close();
+                try
+                {
+                    using (TcpClient client = new TcpClient("localhost", 9090))
+                    {
+                        NetworkStream strm = client.GetStream();
+                        strm.Write(bytes, 0, bytes.Length);
+                    }
 
-                Console.WriteLine("\nThread {0} Sent \n{1}\n to http://localhost:9090", Thread.CurrentThread.ManagedThreadId, Result);
+                    Console.WriteLine("\nThread {0} Sent \n{1}\n to http://localhost:9090", Thread.CurrentThread.ManagedThreadId, Result);
+                }
+                catch (Exception e) when (e is SocketException || e is IOException)
+                {
+                    Console.WriteLine("\nThread {0} Failed To Send The Result To http://localhost:9090: {1}", Thread.CurrentThread.ManagedThreadId, e.Message);
+                }
             });
 
             tmp.Start();
