@@ -49,6 +49,7 @@ namespace Tests
     // The harness binds 8080 and sends to 9090: its tests stay in this one class, so they never overlap.
     public class HarnessTests : IClassFixture<HarnessFixture>
     {
+        const string failed = "<Log>Failed To Test The Request Due To Thrown Exceptions</Log></Result>";
         readonly HarnessFixture fixture;
 
         public HarnessTests(HarnessFixture fixture)
@@ -70,7 +71,6 @@ namespace Tests
         [Fact]
         public void LibraryMissingFromOrOutsideTheRepositoryFailsOnlyThatRequest()
         {
-            const string failed = "<Log>Failed To Test The Request Due To Thrown Exceptions</Log></Result>";
             Assert.Equal("<Result><URL>http://localhost:9090/missing</URL>" + failed,
                 Run("http://localhost:9090/missing", "Nuget_Demo.exe", "Missing.dll"));
             Assert.Equal("<Result><URL>http://localhost:9090/outside</URL>" + failed,
@@ -81,7 +81,6 @@ namespace Tests
         [Fact]
         public void RequestWithoutUrlOrLongerThanOneReadGetsItsResultAndOnlyThisMachineIsServed()
         {
-            const string failed = "<Log>Failed To Test The Request Due To Thrown Exceptions</Log></Result>";
             Assert.Equal("<Result><URL></URL>" + failed, Run(null, "Nuget_Demo.exe", "Missing.dll"));
             string longUrl = "http://localhost:9090/" + new string('a', 1100);
             Assert.Equal("<Result><URL>" + longUrl + "</URL>" + failed, Run(longUrl, "Nuget_Demo.exe", "Missing.dll"));
