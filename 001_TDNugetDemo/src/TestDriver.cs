@@ -19,8 +19,7 @@ namespace TDNuget_Demo
           Console.WriteLine("TDNuget_Demo[TestDriver::Test] Testing Nuget_Demo.dll");
           System.Threading.Thread.Sleep(1000);
         }
-        string msg = "Successfully Tested Nuget_Demo.dll for " + cycles.ToString() + " Iterations";
-        return msg;
+        return "Successfully Tested Nuget_Demo.dll for " + cycles.ToString() + " Iterations";
       }
     }
 }

@@ -19,8 +19,7 @@ namespace TestHarness
         // Blocks the calling thread about one second per iteration.
         Thread.Sleep(1000);
       }
-      string retrn = "Successfully Tested " + iterations.ToString() + " Iterations";
-      return retrn;
+      return "Successfully Tested " + iterations.ToString() + " Iterations";
     }
   }
 }

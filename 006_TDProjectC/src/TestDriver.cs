@@ -24,8 +24,7 @@ namespace TDProjectC
                 Console.WriteLine("TDProjectC[TestDriver::Test] Testing ProjectC.dll");
                 System.Threading.Thread.Sleep(1000);  // yield thread as if testing
             }
-            string result = ("Successfully Tested ProjectC.dll for " + loopCount.ToString() + " Iterations");
-            return result;
+            return "Successfully Tested ProjectC.dll for " + loopCount.ToString() + " Iterations";
         }
   }
 }

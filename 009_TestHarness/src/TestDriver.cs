@@ -20,8 +20,7 @@ namespace TestHarness
                 // Each round blocks the calling thread one second.
                 Thread.Sleep(1000);
             }
-            string testResult = "Successfully Tested ProjectB.dll for " + iterCount.ToString() + " Iterations";
-            return testResult;
+            return "Successfully Tested ProjectB.dll for " + iterCount.ToString() + " Iterations";
         }
     }
 }

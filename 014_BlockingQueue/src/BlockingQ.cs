@@ -12,7 +12,6 @@ namespace BlockingQueue
 
         public T Deq()
         {
-            T element;
             lock (_locker)
             {
                 // A loop rather than an if rechecks the count after waking, since another taker
@@ -21,9 +20,8 @@ namespace BlockingQueue
                 {
                     Monitor.Wait(_locker);
                 }
-                element = q.Dequeue();
+                return q.Dequeue();
             }
-            return element;
         }
 
         public void Enq(T element)
@@ -39,12 +37,10 @@ namespace BlockingQueue
 
         public int Size()
         {
-            int result;
             lock (_locker)
             {
-                result = q.Count;
+                return q.Count;
             }
-            return result;
         }
     }
 }
