@@ -9,16 +9,16 @@ namespace Nuget_Demo
             Console.WriteLine("This is ProjectB.sc");
             ProjectB1 b = new ProjectB1();
             b.print();
-            ProjectShare pro3 = new ProjectShare();
+            ProjectShare share = new ProjectShare();
             // Passes this project's name so the shared library can identify which caller is
             // printing.
-            pro3.print("ProjectB");
+            share.print("ProjectB");
         }
         static void Main(string[] args)
         {
             // Output order is fixed: own greeting, then ProjectB1, then the shared library.
-            ProjectB pro2 = new ProjectB();
-            pro2.print();
+            ProjectB program = new ProjectB();
+            program.print();
         }
     }
 }

@@ -67,8 +67,8 @@ namespace TestHarness
                     listener.Start();
                     while (true)
                     {
-                        TcpClient rsvr = listener.AcceptTcpClient();
-                        NetworkStream ns = rsvr.GetStream();
+                        TcpClient client = listener.AcceptTcpClient();
+                        NetworkStream ns = client.GetStream();
                         try
                         {
                             byte[] msg = new byte[1024];
@@ -101,7 +101,7 @@ namespace TestHarness
                         }
 
                         ns.Close();
-                        rsvr.Close();
+                        client.Close();
 
                         lock (_lock)
                         {
@@ -136,7 +136,7 @@ namespace TestHarness
         {
             char prev = '0';
             StringBuilder bdy = new StringBuilder();
-            bool clm = false;
+            bool inBody = false;
 
             foreach (char cur in msg)
             {
@@ -144,10 +144,10 @@ namespace TestHarness
                 if (cur == '\r' || cur == '\0')
                     continue;
 
-                if (clm == false)
+                if (inBody == false)
                 {
                     if (prev == '\n' && cur == '\n')
-                        clm = true;
+                        inBody = true;
                     else
                         prev = cur;
                 }
