@@ -7,16 +7,15 @@ namespace Nuget_Demo
         public void print()
         {
             // The literal reads ".sc", not ".cs", and is printed exactly as written.
-            System.Console.WriteLine("This is ProjectC1.sc");
-            Nuget_Demo.ProjectShare projectShare = new Nuget_Demo.ProjectShare();
-            // ProjectShare is not shown here, so only the fact that this passes the literal
-            // "ProjectC1" is known.
+            Console.WriteLine("This is ProjectC1.sc");
+            ProjectShare projectShare = new ProjectShare();
+            // Passes this project's name so the shared code can report its caller.
             projectShare.print("ProjectC1");
         }
 
         static void Main(string[] args)
         {
-            Nuget_Demo.ProjectC1 project1 = new Nuget_Demo.ProjectC1();
+            ProjectC1 project1 = new ProjectC1();
             project1.print();
         }
 
